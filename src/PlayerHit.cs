@@ -27,10 +27,10 @@ public class PlayerHit : MonoBehaviour
 
         if (player == false) return;
 
-        // With no grab, this clears state and stops the drag sound each frame.
+        // With no grab, this clears state; the drag sound is left to the hitbox that holds the grab,
+        // since a drag opens both hitboxes.
         if(!Drag || !otherPlayer)
         {
-            SoundManager.Instance.StopDrag();
             Drag = null;
             otherPlayer = null;
             return;
