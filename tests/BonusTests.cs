@@ -75,6 +75,7 @@ public class BonusTests
         Assert.Equal(1.05f, player.damage, 4);
         run.Frames(30);
         Assert.Equal(1f, player.damage);
+        Assert.False(run.Exists(bonuses[0]));
     }
 
     [Fact]
