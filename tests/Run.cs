@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +18,7 @@ public class Run
         Host.output = output;
         Game.Start(level);
         if (bonusProbabilities.Length > 0)
-            typeof(BonusManager).GetField("probabilityOfEach", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(Get<BonusManager>("BonusManager"), bonusProbabilities.ToList());
+            Scenes.Set(Get<BonusManager>("BonusManager"), "probabilityOfEach", bonusProbabilities.ToList());
     }
 
     public void Lines(params string[] lines)
