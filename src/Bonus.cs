@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Pickup placed by BonusManager; Index must be the spawn-point slot it was given so removal frees
-/// the right point and restarts its timer.
+/// the right point and restarts a spawn timer.
 /// </summary>
 public class Bonus : MonoBehaviour
 {

@@ -102,8 +102,11 @@ public class BonusManager : MonoSingleton<BonusManager>
             bonusSpawn[index] -= Time.deltaTime;
             if (bonusSpawn[index] <= 0.0f)
             {
-                SpawnBonus();
-                bonusSpawn.Remove(index);
+                // A timer that spawned nothing starts again with a new delay instead of being lost.
+                if (SpawnBonus())
+                    bonusSpawn.Remove(index);
+                else
+                    bonusSpawn[index] = Random.Range(bonusColdownDown, bonusColdownUp);
             }
         }
     }
@@ -121,11 +124,11 @@ public class BonusManager : MonoSingleton<BonusManager>
         return true;
     }
 
-    void SpawnBonus()
+    bool SpawnBonus()
     {
         bool done = false;
         // Without this check the retry loop below would never end when every point is occupied.
-        if (CheckSpawnFull() == true) return;
+        if (CheckSpawnFull() == true) return false;
 
         while (done == false)
         {
@@ -135,13 +138,13 @@ public class BonusManager : MonoSingleton<BonusManager>
             int spawnPoint = Random.Range(0, keys.Count);
             if (spawnPlaceholder[keys[spawnPoint]] == false)
             {
-                spawnPlaceholder[keys[spawnPoint]] = true;
                 Bonus toSpawn = PickRandomBonus();
                 if (toSpawn == null)
                 {
                     Debug.LogError("Prefab Null -- BONUS_PICKING");
-                    return;
+                    return false;
                 }
+                spawnPlaceholder[keys[spawnPoint]] = true;
                 Bonus go = GameObject.Instantiate(toSpawn);
                 go.transform.SetParent(keys[spawnPoint], false);
                 go.transform.localPosition = Vector3.zero;
@@ -151,6 +154,7 @@ public class BonusManager : MonoSingleton<BonusManager>
                 done = true;
             }
         }
+        return true;
     }
 
     /// <summary>
@@ -176,8 +180,15 @@ public class BonusManager : MonoSingleton<BonusManager>
     {
         List<Transform> keys = new List<Transform>(spawnPlaceholder.Keys);
         spawnPlaceholder[keys[index]] = false;
-        // Restarts this slot's timer with a new random delay, re-adding the key that
-        // UpdateSpawnTimers removed.
-        bonusSpawn[index] = Random.Range(bonusColdownDown, bonusColdownUp);
+        // index is a spawn point, not a timer key: restarts a timer that UpdateSpawnTimers removed,
+        // with a new random delay. The timers differ only in their delay, so any removed key will do.
+        for (int i = 0; i < numOfActiveBonusAtSameTime; ++i)
+        {
+            if (bonusSpawn.ContainsKey(i) == false)
+            {
+                bonusSpawn[i] = Random.Range(bonusColdownDown, bonusColdownUp);
+                break;
+            }
+        }
     }
 }

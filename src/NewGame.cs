@@ -84,8 +84,7 @@ public class NewGame : MonoBehaviour {
 		LaunchLevel ();
 	}
 	public void LaunchLevel () {
-		// Always loads build index 1; the serialized levelIndex is not used.
-		Application.LoadLevel (1);
+		Application.LoadLevel (levelIndex);
 	}
 
 }

@@ -86,9 +86,12 @@ public class PlayerHit : MonoBehaviour
 
         if (col.transform.tag != transform.tag && col.isTrigger == false)
         {
-            otherPlayer = col.GetComponent<Player>();
-            if (otherPlayer)
+            // A solid collider without a player, such as a wall, leaves the grab and the hitbox as
+            // they are.
+            Player hitPlayer = col.GetComponent<Player>();
+            if (hitPlayer)
             {
+                otherPlayer = hitPlayer;
                 if (player.action == PlayerAction.E_ATTACK_PUNCH)
                 {
                     // While the hitbox stays active this adds damage on every physics step of
@@ -119,9 +122,9 @@ public class PlayerHit : MonoBehaviour
                     // off after one hit.
                     return;
                 }
+                // Turning off after the hit limits one swing to one hit.
+                gameObject.SetActive(false);
             }
-            // Turning off after the hit limits one swing to one hit.
-            gameObject.SetActive(false);
         }
     }
 
@@ -131,9 +134,10 @@ public class PlayerHit : MonoBehaviour
 
         if (col.transform.tag != transform.tag && col.isTrigger == false)
         {
-            otherPlayer = col.GetComponent<Player>();
-            if (otherPlayer)
+            Player hitPlayer = col.GetComponent<Player>();
+            if (hitPlayer)
             {
+                otherPlayer = hitPlayer;
                 if (player.action == PlayerAction.E_ATTACK_PUNCH)
                 {
                     otherPlayer.percentStun += player.damage;

@@ -22,7 +22,7 @@ public class spikes : MonoBehaviour {
 		if (LayerMask.LayerToName (col.gameObject.layer) == "Player") {
 			Player player = col.GetComponentInParent<Player> ();
 			if (player) {
-				if (player != player1 && player1 == null)
+				if (player != player2 && player1 == null)
 					player1 = player;
 				else {
 					// Ignores a player already tracked, so repeated enters from child colliders

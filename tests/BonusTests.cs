@@ -16,6 +16,10 @@ public class BonusTests
         run.Lines("Player1+" + pickups[0]);
         Assert.Single(run.Pickups(0));
         Assert.Equal(2, run.Pickups(2).Count);
+        // Taking pickups as they come, one lands on a point whose number is a running timer's key.
+        for (int i = 0; i < 4; ++i)
+            run.Lines("Player1+" + run.Pickups(1)[0]);
+        Assert.Equal(2, run.Pickups(2).Count);
     }
 
     [Fact]
@@ -100,6 +104,10 @@ public class BonusTests
         Assert.Equal(2f, run.Get<Player>("Player1").percentStun);
         Assert.Equal(0f, run.Get<Player>("Player2").percentStun);
         Assert.Equal(1, run.Printed("Play spikesP1"));
+        // The punching hitbox of a player in the second slot does not take the free first one too.
+        run = new Run(1);
+        run.Lines("Player1+Spikes", "Player2+Spikes", "Player1-Spikes", "Player2Fire1 Player2/HitL+Spikes", "Spikes.active=true");
+        Assert.Equal(2f, run.Get<Player>("Player2").percentStun);
     }
 
     [Fact]
