@@ -26,7 +26,7 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
                 else
                 {
                     // Nothing is cached when none is found, so later calls search again.
-                    return (T)null;
+                    return null;
                 }
             }
 

@@ -38,7 +38,7 @@ public class PlayerHit : MonoBehaviour
 
         // The target follows at a fixed horizontal gap on the side opposite the facing direction,
         // as long as the dragger is in a drag action and the target stays stunned.
-        if (Drag && (int)player.action >= (int)PlayerAction.E_DRAG && (int)player.action <= (int)PlayerAction.E_DRAG_JUMP_FINISH && otherPlayer.action == PlayerAction.E_STUN)
+        if (Drag && player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH && otherPlayer.action == PlayerAction.E_STUN)
         {
             if (player.dir == PlayerDir.E_RIGHT)
             {
@@ -57,7 +57,7 @@ public class PlayerHit : MonoBehaviour
                 SoundManager.Instance.PlayDrag();
             }
         }
-        else if (Drag && (int)player.action >= (int)PlayerAction.E_DRAG && (int)player.action <= (int)PlayerAction.E_DRAG_JUMP_FINISH)
+        else if (Drag && player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
         {
             SoundManager.Instance.StopDrag();
             ReleasePlayer();
@@ -103,7 +103,7 @@ public class PlayerHit : MonoBehaviour
                 {
                     otherPlayer.action = PlayerAction.E_STUN;
                 }
-                else if ((int)player.action >= (int)PlayerAction.E_DRAG && (int)player.action <= (int)PlayerAction.E_DRAG_JUMP_FINISH)
+                else if (player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
                 {
                     if (!Drag)
                     {
@@ -149,7 +149,7 @@ public class PlayerHit : MonoBehaviour
                     otherPlayer.GetComponent<Rigidbody2D>().Sleep();
                     SoundManager.Instance.PlayKickStun(player.transform.name);
                 }
-                else if ((int)player.action >= (int)PlayerAction.E_DRAG && (int)player.action <= (int)PlayerAction.E_DRAG_JUMP_FINISH)
+                else if (player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
                 {
                     if (!Drag)
                     {
