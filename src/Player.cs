@@ -53,7 +53,7 @@ public class Player : MonoBehaviour
         // Reads add the active bonus on top of base damage.
         get { return Damage + damageBonus; }
         // Calling this setter would call itself forever.
-        private set { damage = value; ; }
+        private set { damage = value; }
     }
     public float damageBonus
     {

@@ -130,8 +130,7 @@ public class PlayerMove : MonoBehaviour
             SoundManager.Instance.PlayJump(_name);
             // Zeroes vertical speed so every jump gets the same height from the same force.
             rigid.velocity = new Vector2(rigid.velocity.x, 0);
-            Vector2 jumpv = new Vector2(0, jump);
-            rigid.AddForce(jumpv);
+            rigid.AddForce(new Vector2(0, jump));
             isGrounded = false;
         }
     }
