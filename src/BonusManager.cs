@@ -145,12 +145,12 @@ public class BonusManager : MonoSingleton<BonusManager>
                     return false;
                 }
                 spawnPlaceholder[keys[spawnPoint]] = true;
-                Bonus go = GameObject.Instantiate(toSpawn);
-                go.transform.SetParent(keys[spawnPoint], false);
-                go.transform.localPosition = Vector3.zero;
+                Bonus bonus = GameObject.Instantiate(toSpawn);
+                bonus.transform.SetParent(keys[spawnPoint], false);
+                bonus.transform.localPosition = Vector3.zero;
                 // The index is the position in the key list, and RemoveBonus maps it back to a
                 // spawn point through that same list.
-                go.Index = spawnPoint;
+                bonus.Index = spawnPoint;
                 done = true;
             }
         }

@@ -10,7 +10,7 @@ public class PlayerHit : MonoBehaviour
     private Player              player;
     private PlayerMove          move;
     private Player              otherPlayer;
-    private GameObject Drag;
+    private GameObject dragged;
     private Vector3             dist;
 
     // Use this for initialization
@@ -29,24 +29,24 @@ public class PlayerHit : MonoBehaviour
 
         // With no grab, this clears state; the drag sound is left to the hitbox that holds the grab,
         // since a drag opens both hitboxes.
-        if(!Drag || !otherPlayer)
+        if(!dragged || !otherPlayer)
         {
-            Drag = null;
+            dragged = null;
             otherPlayer = null;
             return;
         }
 
         // The target follows at a fixed horizontal gap on the side opposite the facing direction,
         // as long as the dragger is in a drag action and the target stays stunned.
-        if (Drag && player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH && otherPlayer.action == PlayerAction.E_STUN)
+        if (dragged && player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH && otherPlayer.action == PlayerAction.E_STUN)
         {
             if (player.dir == PlayerDir.E_RIGHT)
             {
-                Drag.transform.position = player.transform.position - dist;
+                dragged.transform.position = player.transform.position - dist;
             }
             else
             {
-                Drag.transform.position = player.transform.position + dist;
+                dragged.transform.position = player.transform.position + dist;
             }
             if (player.action != PlayerAction.E_DRAG_MOVE)
             {
@@ -57,7 +57,7 @@ public class PlayerHit : MonoBehaviour
                 SoundManager.Instance.PlayDrag();
             }
         }
-        else if (Drag && player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
+        else if (dragged && player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
         {
             SoundManager.Instance.StopDrag();
             ReleasePlayer();
@@ -66,16 +66,16 @@ public class PlayerHit : MonoBehaviour
 
     public void ReleasePlayer()
     {
-        if (Drag)
+        if (dragged)
         {
-            PlayerMove playerMove = Drag.GetComponent<PlayerMove>();
+            PlayerMove playerMove = dragged.GetComponent<PlayerMove>();
             if (playerMove)
             {
                 playerMove.isDrag = false;
             }
             SoundManager.Instance.StopDrag();
         }
-        Drag = null;
+        dragged = null;
         otherPlayer = null;
     }
 
@@ -105,14 +105,14 @@ public class PlayerHit : MonoBehaviour
                 }
                 else if (player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
                 {
-                    if (!Drag)
+                    if (!dragged)
                     {
-                        Drag = col.gameObject;
+                        dragged = col.gameObject;
                         // Only the absolute horizontal gap is kept, so the target is carried level
                         // with the dragger.
-                        dist = Drag.transform.position - player.transform.position;
+                        dist = dragged.transform.position - player.transform.position;
                         dist = new Vector3(Mathf.Abs(dist.x), 0, 0);
-                        PlayerMove playerMove = Drag.GetComponent<PlayerMove>();
+                        PlayerMove playerMove = dragged.GetComponent<PlayerMove>();
                         if (playerMove)
                         {
                             playerMove.isDrag = true;
@@ -151,12 +151,12 @@ public class PlayerHit : MonoBehaviour
                 }
                 else if (player.action >= PlayerAction.E_DRAG && player.action <= PlayerAction.E_DRAG_JUMP_FINISH)
                 {
-                    if (!Drag)
+                    if (!dragged)
                     {
-                        Drag = col.gameObject;
-                        dist = Drag.transform.position - player.transform.position;
+                        dragged = col.gameObject;
+                        dist = dragged.transform.position - player.transform.position;
                         dist = new Vector3(Mathf.Abs(dist.x), 0, 0);
-                        PlayerMove playerMove = Drag.GetComponent<PlayerMove>();
+                        PlayerMove playerMove = dragged.GetComponent<PlayerMove>();
                         if (playerMove)
                         {
                             playerMove.isDrag = true;
