@@ -70,7 +70,7 @@ public class Player : MonoBehaviour
         dir = PlayerDir.E_LEFT;
         action = PlayerAction.E_IDLE;
         animator = transform.GetComponent<Animator>();
-        animator.SetInteger("dir", -1);
+        animator.SetInteger("dir", (int)PlayerDir.E_LEFT);
         animator.SetInteger("action", (int)action);
         if (!pauseMenu)
         {
